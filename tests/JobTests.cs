@@ -75,11 +75,11 @@ public class JobTests
 		int Before = GlobalVars.Tickets;
 
 		Game.Minigame.CLICK_Button(1);
-		int Prize = int.Parse(Game.Minigame.PrizeText[1].text.Replace(",", ""));
+		int[] Prizes = Game.Minigame.PrizeText.Select(t => int.Parse(t.text.Replace(",", ""))).ToArray();
 		Engine.Advance(6f);
 
-		Assert.Contains(Prize, new[] { 400 * 3, 1000 * 3, 2000 * 3 });
-		Assert.Equal(Before + Prize, GlobalVars.Tickets);
+		Assert.Equal(new[] { 400 * 3, 1000 * 3, 2000 * 3 }, Prizes.OrderBy(p => p));
+		Assert.Equal(Before + Prizes[1], GlobalVars.Tickets);
 		Assert.Equal(3, GlobalVars.Bet);
 		Assert.False(Game.Minigame.gameObject.activeSelf);
 		Assert.True(Game.PayTableAmounts.activeSelf);
@@ -125,6 +125,7 @@ public class JobTests
 
 		Assert.Equal(Before + 25000, GlobalVars.Tickets);
 		Assert.False(Game.AdBonus.gameObject.activeSelf);
+		Assert.True(Game.BackgroundSound.isPlaying);
 		Assert.True(Slot.SpinPressable(Game));
 	}
 
