@@ -177,7 +177,7 @@ public class JobTests
 	public void A_message_box_fades_in_answers_cancel_with_0_and_removes_itself()
 	{
 		GameController Game = Slot.Open();
-		MessageBox Box = Object.Instantiate(Game.MBPrefab, Vector3.zero, Quaternion.identity, Game.Holder.transform).GetComponent<MessageBox>();
+		MessageBox Box = Slot.NewBox(Game);
 		int Answer = -1;
 
 		Box.Open("Title", "Message", a => Answer = a, "Yes", "No");

@@ -177,7 +177,7 @@ public class RuleTests
 	public void A_message_box_hides_a_button_with_an_empty_label_and_answers_OK_with_1()
 	{
 		GameController Game = Slot.Open();
-		MessageBox Box = Object.Instantiate(Game.MBPrefab, Vector3.zero, Quaternion.identity, Game.Holder.transform).GetComponent<MessageBox>();
+		MessageBox Box = Slot.NewBox(Game);
 		int Answer = -1;
 
 		Box.Open("Title", "Message", a => Answer = a, "", "Close");

@@ -49,6 +49,12 @@ static class Slot
 		return Game.ButtonSpin.GetComponent<Button>().interactable;
 	}
 
+	/// <summary>A message box made as GameController makes one, not yet opened.</summary>
+	public static MessageBox NewBox(GameController Game)
+	{
+		return Object.Instantiate(Game.MBPrefab, Vector3.zero, Quaternion.identity, Game.Holder.transform).GetComponent<MessageBox>();
+	}
+
 	public static MessageBox OpenBox()
 	{
 		return Object.FindObjectsOfType<MessageBox>().SingleOrDefault();
