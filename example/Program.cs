@@ -48,6 +48,7 @@ public static class Program
 			|| (Words.Length == 2 && !int.TryParse(Words[1], out Number)))
 			return false;
 		MessageBox Box = Object.FindObjectsOfType<MessageBox>().LastOrDefault();
+		bool OneToThree = Number >= 1 && Number <= 3;
 		switch (Words[0])
 		{
 			case "spin": if (Pressable(Game.ButtonSpin.GetComponent<Button>())) Game.CLICK_Spin(); return true;
@@ -60,11 +61,11 @@ public static class Program
 			case "ok": if (Box != null && Pressable(Box.OKButton.GetComponent<Button>())) Box.CLICK_OK(); return true;
 			case "cancel": if (Box != null && Pressable(Box.CancelButton.GetComponent<Button>())) Box.CLICK_Cancel(); return true;
 			case "coffin":
-				if (Number >= 1 && Number <= 3 && Pressable(Game.AdBonus.SelectionButtons[Number - 1])) Game.AdBonus.CLICK_Button(Number - 1);
-				return Number >= 1 && Number <= 3;
+				if (OneToThree && Pressable(Game.AdBonus.SelectionButtons[Number - 1])) Game.AdBonus.CLICK_Button(Number - 1);
+				return OneToThree;
 			case "pick":
-				if (Number >= 1 && Number <= 3 && Pressable(Game.Minigame.SelectionButtons[Number - 1])) Game.Minigame.CLICK_Button(Number - 1);
-				return Number >= 1 && Number <= 3;
+				if (OneToThree && Pressable(Game.Minigame.SelectionButtons[Number - 1])) Game.Minigame.CLICK_Button(Number - 1);
+				return OneToThree;
 			case "wait": Run(Game, Number); return true;
 		}
 		return false;
@@ -132,8 +133,11 @@ public static class Program
 	static bool Visible(Transform Shown)
 	{
 		for (; Shown != null; Shown = Shown.parent)
-			if (Shown.GetComponent<CanvasGroup>() != null && Shown.GetComponent<CanvasGroup>().alpha <= 0f)
+		{
+			CanvasGroup Group = Shown.GetComponent<CanvasGroup>();
+			if (Group != null && Group.alpha <= 0f)
 				return false;
+		}
 		return true;
 	}
 

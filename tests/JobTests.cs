@@ -75,7 +75,7 @@ public class JobTests
 		int Before = GlobalVars.Tickets;
 
 		Game.Minigame.CLICK_Button(1);
-		int[] Prizes = Game.Minigame.PrizeText.Select(t => int.Parse(t.text.Replace(",", ""))).ToArray();
+		int[] Prizes = Slot.Prizes(Game.Minigame);
 		Engine.Advance(6f);
 
 		Assert.Equal(new[] { 400 * 3, 1000 * 3, 2000 * 3 }, Prizes.OrderBy(p => p));
@@ -108,11 +108,7 @@ public class JobTests
 	public void An_available_video_offers_the_coffin_bonus_after_the_next_spin()
 	{
 		GameController Game = Slot.Open(Seed: 3);
-		GlobalVars.NextAdTimeStamp = DateTime.Now.AddSeconds(-1);
-		Engine.Advance(0.1f);
-		Game.CLICK_Spin();
-		Engine.Advance(15f);
-		MessageBox Box = Slot.OpenBox();
+		MessageBox Box = Slot.OfferAd(Game);
 		Assert.Equal("Get a Reward", Box.Title.text);
 		Assert.Equal("Skip", Slot.Label(Box.CancelButton));
 

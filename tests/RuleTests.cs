@@ -189,20 +189,11 @@ public class RuleTests
 		Assert.Equal(1, Answer);
 	}
 
-	static MessageBox OfferAd(GameController Game)
-	{
-		GlobalVars.NextAdTimeStamp = DateTime.Now.AddSeconds(-1);
-		Engine.Advance(0.1f);
-		Game.CLICK_Spin();
-		Engine.Advance(15f);
-		return Slot.OpenBox();
-	}
-
 	[Fact]
 	public void Skipping_the_ad_returns_the_spin_buttons_and_offers_again_in_five_minutes()
 	{
 		GameController Game = Slot.Open(Seed: 3);
-		MessageBox Box = OfferAd(Game);
+		MessageBox Box = Slot.OfferAd(Game);
 
 		Box.CLICK_Cancel();
 
@@ -217,7 +208,7 @@ public class RuleTests
 		GameController Game = Slot.Open(Seed: 3);
 		Supersonic.Agent.VideoAvailable = false;
 
-		Assert.Null(OfferAd(Game));
+		Assert.Null(Slot.OfferAd(Game));
 		Assert.InRange(GlobalVars.NextAdTimeStamp - DateTime.Now, TimeSpan.FromMinutes(4.9), TimeSpan.FromMinutes(5));
 	}
 
@@ -233,7 +224,7 @@ public class RuleTests
 		int Before = GlobalVars.Tickets;
 
 		Game.Minigame.CLICK_Button(0);
-		int[] Prizes = Game.Minigame.PrizeText.Select(t => int.Parse(t.text.Replace(",", ""))).ToArray();
+		int[] Prizes = Slot.Prizes(Game.Minigame);
 		Engine.Advance(6f);
 
 		Assert.Equal(new[] { 10000, 25000, 50000 }, Prizes.OrderBy(p => p));

@@ -60,6 +60,22 @@ static class Slot
 		return Object.FindObjectsOfType<MessageBox>().SingleOrDefault();
 	}
 
+	/// <summary>Makes the ad offer due, spins, and returns the box the spin's end opened, if any.</summary>
+	public static MessageBox OfferAd(GameController Game)
+	{
+		GlobalVars.NextAdTimeStamp = DateTime.Now.AddSeconds(-1);
+		Engine.Advance(0.1f);
+		Game.CLICK_Spin();
+		Engine.Advance(15f);
+		return OpenBox();
+	}
+
+	/// <summary>The minigame's dealt prizes, pick by pick, as its texts show them.</summary>
+	public static int[] Prizes(MiniGame Screen)
+	{
+		return Screen.PrizeText.Select(t => int.Parse(t.text.Replace(",", ""))).ToArray();
+	}
+
 	public static string Label(GameObject Button)
 	{
 		return Button.GetComponentInChildren<Text>().text;
