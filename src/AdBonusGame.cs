@@ -156,9 +156,9 @@ public class AdBonusGame : MonoBehaviour {
 		}, delegate (ITween<float> t4) {
 			
 			// Turn off
-			Finished (RewardAmounts[Rewards[Which]]);
-			// Finished is called before hiding, so the callback may call Begin again.
 			this.gameObject.SetActive (false);
+			// Finished is called after hiding, so the callback may call Begin again.
+			Finished (RewardAmounts[Rewards[Which]]);
 			
 		});
 		

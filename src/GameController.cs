@@ -303,6 +303,9 @@ public class GameController : MonoBehaviour
 	/// </summary>
 	void DecTickets(int Amount)
 	{
+		// A count still running ends at once, so this one starts from the whole balance.
+		TweenFactory.RemoveTweenKey ("IncTickets", TweenStopBehavior.Complete);
+
 		if (GlobalVars.Tickets - Amount < 100)
 		{
 			GlobalVars.Tickets =  GlobalVars.Tickets + 100;
@@ -323,6 +326,8 @@ public class GameController : MonoBehaviour
 
 	void IncTickets(int Amount)
 	{
+		TweenFactory.RemoveTweenKey ("DecTickets", TweenStopBehavior.Complete);
+		TweenFactory.RemoveTweenKey ("IncTickets", TweenStopBehavior.Complete);
 		TweenFactory.Tween ("IncTickets", GlobalVars.Tickets, GlobalVars.Tickets + Amount, 1.0f, TweenScaleFunctions.Linear, (t2) => 
 		                    {
 			GlobalVars.Tickets = (int)t2.CurrentValue;
@@ -1439,7 +1444,9 @@ public class GameController : MonoBehaviour
 		{
 			WinCount = 0;
 
-			if (!DisplayWinEffect())
+			// The total window goes on to the minigame or the next spin, so the big-win window
+			// does not.
+			if (!DisplayWinEffect(false))
 			{
 				SoundPlayer.PlayOneShot(LineWinSound, GlobalVars.SoundVolume);
 			}
@@ -1459,9 +1466,9 @@ public class GameController : MonoBehaviour
 	/// <summary>
 	/// Tiers are checked from largest to smallest, as multiples of the bet. Example: at bet 5, more
 	/// than 500 is EPIC, more than 250 is HUGE, more than 50 is Big. Returns true when the window
-	/// opened, and the window then starts the next spin itself.
+	/// opened, and the window then starts the next spin itself unless NextSpinAfter is false.
 	/// </summary>
-	bool DisplayWinEffect()
+	bool DisplayWinEffect(bool NextSpinAfter = true)
 	{
 		int Bet = GlobalVars.Bet;
 
@@ -1469,28 +1476,28 @@ public class GameController : MonoBehaviour
 		{
 			SoundPlayer.PlayOneShot(BigWinSounds[2], GlobalVars.MusicVolume);
 			BigWinTitleText.text = "EPIC Win!";
-			ProcessBigWinWindow();
+			ProcessBigWinWindow(NextSpinAfter);
 			return true;
 		}
 		if (TotalWin > WINAMOUNT_Huge * Bet)
 		{
 			SoundPlayer.PlayOneShot(BigWinSounds[1], GlobalVars.MusicVolume);
 			BigWinTitleText.text = "HUGE Win!";
-			ProcessBigWinWindow();
+			ProcessBigWinWindow(NextSpinAfter);
 			return true;
 		}
 		if (TotalWin > WINAMOUNT_Big * Bet)
 		{
 			SoundPlayer.PlayOneShot(BigWinSounds[0], GlobalVars.MusicVolume);
 			BigWinTitleText.text = "Big Win!";
-			ProcessBigWinWindow();
+			ProcessBigWinWindow(NextSpinAfter);
 			return true;
 		}
 
 		return false;
 	}
 
-	void ProcessBigWinWindow()
+	void ProcessBigWinWindow(bool NextSpinAfter)
 	{
 			GameObject NewConfetti;
 
@@ -1510,7 +1517,7 @@ public class GameController : MonoBehaviour
 			BigWinWindow.transform.localScale = Scale;
 		}, (t2) => {
 			// Counts the shown amount up over one second, holds for one more second, then fades
-			// out and goes on to the next spin.
+			// out and goes on to the next spin when NextSpinAfter asks it to.
 			TweenFactory.Tween ("BFlashWinWait", 0.0f, TotalWin, 1.0f, TweenScaleFunctions.Linear, (t1) =>
 			{
 				BigWinAmountText.text = string.Format ("{0:N0}", (int)t1.CurrentValue);
@@ -1530,7 +1537,8 @@ public class GameController : MonoBehaviour
 						}, (t3) =>
 						{
 							BigWinWindow.SetActive(false);
-							NextSpin();
+							if (NextSpinAfter)
+								NextSpin();
 						});
 					});
 			});

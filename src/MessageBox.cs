@@ -61,7 +61,7 @@ public class MessageBox : MonoBehaviour
 
         // Fades the CanvasGroup alpha from 0 to 1 over half a second. This object must have a
         // CanvasGroup.
-        TweenFactory.Tween("BWinFadeIn", 0, 1, 0.5f, TweenScaleFunctions.Linear, (t2) => 
+        TweenFactory.Tween("BWinFadeIn" + gameObject.GetInstanceID(), 0, 1, 0.5f, TweenScaleFunctions.Linear, (t2) => 
         {
             GetComponent<CanvasGroup>().alpha = t2.CurrentValue;
             Scale.x = t2.CurrentValue;
@@ -92,8 +92,12 @@ public class MessageBox : MonoBehaviour
     {
         Vector3 Scale = new Vector3();
 
-        // This fade-out uses the same tween key as the fade-in.
-        TweenFactory.Tween("BWinFadeIn", 1, 0, 0.5f, TweenScaleFunctions.Linear, (t2) =>
+        // One answer per box: the buttons stay off while it fades out.
+        OKButton.GetComponent<Button>().interactable = false;
+        CancelButton.GetComponent<Button>().interactable = false;
+
+        // This fade-out uses the same tween key as the fade-in, which is this box's own.
+        TweenFactory.Tween("BWinFadeIn" + gameObject.GetInstanceID(), 1, 0, 0.5f, TweenScaleFunctions.Linear, (t2) =>
         {
             GetComponent<CanvasGroup>().alpha = t2.CurrentValue;
             Scale.x = t2.CurrentValue;

@@ -75,9 +75,9 @@ public class MiniGame : MonoBehaviour {
 		TweenFactory.Tween ("FinishPick", 0f, 1f, 1f, TweenScaleFunctions.Linear, delegate (ITween<float> t1) {
 		}, delegate (ITween<float> t1) {
 
-			// Turn off
-			Finished (Prizes [Which]);
+			// Turn off before Finished, so the callback may call Begin again.
 			this.gameObject.SetActive (false);
+			Finished (Prizes [Which]);
 
 		});
 	}

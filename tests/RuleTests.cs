@@ -82,6 +82,32 @@ public class RuleTests
 	}
 
 	[Fact]
+	public void A_spin_pressed_while_a_line_win_still_counts_up_keeps_the_whole_win()
+	{
+		GameController Game = Slot.Open(Seed: 4);
+		Game.CLICK_Spin();
+		while (!Slot.SpinPressable(Game))
+			Engine.Advance(Engine.FrameTime);
+		Assert.Equal(6, Slot.Get<int>(Game, "TotalWin"));
+
+		Game.CLICK_Spin();
+		Engine.Advance(15f);
+
+		Assert.Equal(50000 - 15 + 6 - 15 + Slot.Get<int>(Game, "TotalWin"), GlobalVars.Tickets);
+	}
+
+	[Fact]
+	public void A_big_win_on_several_lines_goes_on_once_and_leaves_the_spin_buttons_off_under_the_ad_offer()
+	{
+		GameController Game = Slot.Open(Seed: 10);
+
+		Assert.NotNull(Slot.OfferAd(Game));
+
+		Assert.Equal("Total Win: 45", Game.WinText.text);
+		Assert.False(Slot.SpinPressable(Game) || Game.Button_RaiseBet.interactable);
+	}
+
+	[Fact]
 	public void A_spin_with_fewer_tickets_than_five_bets_is_refused()
 	{
 		GameController Game = Slot.Open();
@@ -116,7 +142,7 @@ public class RuleTests
 		{
 			Slot.Set(Game, "TotalWin", Win);
 			Game.BigWinTitleText.text = "";
-			return (bool)Slot.Call(Game, "DisplayWinEffect") ? Game.BigWinTitleText.text : null;
+			return (bool)Slot.Call(Game, "DisplayWinEffect", true) ? Game.BigWinTitleText.text : null;
 		};
 
 		Assert.Null(Window(30));
@@ -210,6 +236,19 @@ public class RuleTests
 
 		Assert.Null(Slot.OfferAd(Game));
 		Assert.InRange(GlobalVars.NextAdTimeStamp - DateTime.Now, TimeSpan.FromMinutes(4.9), TimeSpan.FromMinutes(5));
+	}
+
+	[Fact]
+	public void A_coffin_round_begun_again_from_the_callback_stays_open_and_pickable()
+	{
+		GameController Game = Slot.Open();
+		Game.AdBonus.Begin(Amount => Game.AdBonus.Begin(Next => { }));
+		Game.AdBonus.CLICK_Button(0);
+
+		Engine.Advance(3.1f);
+
+		Assert.True(Game.AdBonus.gameObject.activeSelf);
+		Assert.True(Game.AdBonus.SelectionButtons[0].interactable);
 	}
 
 	[Fact]

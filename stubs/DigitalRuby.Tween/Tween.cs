@@ -19,6 +19,11 @@ namespace DigitalRuby.Tween
         }
     }
 
+    public enum TweenStopBehavior
+    {
+        Complete
+    }
+
     public class FloatTween : ITween<float>
     {
         internal string Key;
@@ -51,6 +56,19 @@ namespace DigitalRuby.Tween
                 Progress = progress, Completion = completion, CurrentValue = start };
             runner.Tweens.Add(tween);
             return tween;
+        }
+
+        /// <summary>Stops the tween running under key, the one way this game asks for: Complete, which runs it
+        /// with its end value, then its completion.</summary>
+        public static void RemoveTweenKey(string key, TweenStopBehavior stopBehavior)
+        {
+            FloatTween tween = runner == null || !runner.gameObject.activeInHierarchy ? null : runner.Tweens.Find(t => t.Key == key);
+            if (tween == null)
+                return;
+            runner.Tweens.Remove(tween);
+            tween.CurrentValue = tween.End;
+            tween.Progress?.Invoke(tween);
+            tween.Completion?.Invoke(tween);
         }
     }
 

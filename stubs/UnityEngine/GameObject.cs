@@ -11,6 +11,8 @@ namespace UnityEngine
         internal readonly List<Component> Components = new List<Component>();
         internal bool Destroyed;
         internal double DestroyAt = double.MaxValue;
+        static int LastInstanceID;
+        readonly int InstanceID = ++LastInstanceID;
 
         public GameObject(string name)
         {
@@ -20,6 +22,11 @@ namespace UnityEngine
         }
 
         public Transform transform { get; }
+
+        public int GetInstanceID()
+        {
+            return InstanceID;
+        }
 
         public bool activeSelf { get; private set; } = true;
 
