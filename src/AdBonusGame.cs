@@ -80,13 +80,13 @@ public class AdBonusGame : MonoBehaviour {
 		Rewards [UnityEngine.Random.Range(0,3)] = 2;
 
 		// 2nd place
-		int rf = UnityEngine.Random.Range(0,3);
+		int SecondPlace = UnityEngine.Random.Range(0,3);
 		// The prize 2 slot is already taken, so this loop ends once it finds one of the two empty
 		// slots. The slot left at 0 gets 10,000.
-		while (Rewards[rf] != 0)
-			rf = UnityEngine.Random.Range(0,3);
+		while (Rewards[SecondPlace] != 0)
+			SecondPlace = UnityEngine.Random.Range(0,3);
 
-		Rewards [rf] = 1;
+		Rewards [SecondPlace] = 1;
 
 		PrizeText [0].text = RewardsText [Rewards [0]];
 		PrizeText [1].text = RewardsText [Rewards [1]];
@@ -127,11 +127,11 @@ public class AdBonusGame : MonoBehaviour {
 		SelectionButtons[Which].GetComponent<Image> ().sprite = CoffinFramesSprite [3+Which];
 		
 		// SMOKE
-		GameObject LS = (GameObject)Instantiate (SmokePrefab);
-		LS.transform.parent = this.transform;
-		Vector3 pp = new Vector3 (SelectionButtons [Which].transform.localPosition.x + 40.0f, SelectionButtons [Which].transform.localPosition.y, 0.0f);
-		LS.transform.localPosition = pp;
-		LS.transform.localScale = new Vector3 (1.0f, 1.0f, 1.0f);
+		GameObject Smoke = (GameObject)Instantiate (SmokePrefab);
+		Smoke.transform.parent = this.transform;
+		Vector3 SmokePos = new Vector3 (SelectionButtons [Which].transform.localPosition.x + 40.0f, SelectionButtons [Which].transform.localPosition.y, 0.0f);
+		Smoke.transform.localPosition = SmokePos;
+		Smoke.transform.localScale = new Vector3 (1.0f, 1.0f, 1.0f);
 		
 		// So we can see what we got
 		TweenFactory.Tween ("CoffinAnimate" + Which, 0f, 1f, 0.25f, TweenScaleFunctions.Linear, delegate (ITween<float> t3) {

@@ -510,11 +510,11 @@ public class GameController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Redraws one reel's three visible symbols. Bob is the first of its three ReelSpots slots (1,
+	/// Redraws one reel's three visible symbols. Spot is the first of its three ReelSpots slots (1,
 	/// 4 or 7) and also selects the reel's strip and x position. Existing symbols are destroyed and
 	/// made again on every call.
 	/// </summary>
-	void UpdateReel(int Bob, int Reel)
+	void UpdateReel(int Spot, int Reel)
 	{
 		int ReelPos = Reel / 2;
 		int ReelTop = ReelPos - 1;
@@ -531,58 +531,58 @@ public class GameController : MonoBehaviour
 			YPos = 45;
 
 		// Spinning Balance
-		int SpinStart = 0;
+		int Strip = 0;
 		int XPos = 60;
-		if (ReelSpinning1 && Bob == 1)
+		if (ReelSpinning1 && Spot == 1)
 			YPos = YPos + SmoothSpin;
-		if (ReelSpinning2 && Bob == 4)
+		if (ReelSpinning2 && Spot == 4)
 			YPos = YPos + SmoothSpin;
-		if (ReelSpinning3 && Bob == 7)
+		if (ReelSpinning3 && Spot == 7)
 			YPos = YPos + SmoothSpin;
 
-		if (Bob == 4)
+		if (Spot == 4)
 		{
-			SpinStart = 1;
+			Strip = 1;
 			XPos = 169;
 		}
-		if (Bob == 7)
+		if (Spot == 7)
 		{
-			SpinStart = 2;
+			Strip = 2;
 			XPos = 277;
 		}
 
-		ReelTop = Order[SpinStart][ReelTop];
-		ReelPos = Order[SpinStart][ReelPos];
-		ReelBottom = Order[SpinStart][ReelBottom];
+		ReelTop = Order[Strip][ReelTop];
+		ReelPos = Order[Strip][ReelPos];
+		ReelBottom = Order[Strip][ReelBottom];
 
 		int YPosTop = YPos + 325 + 45 - 90;
 		int YPosMid = 90;
 		
-		if (ReelSpots[Bob] != null)
-			Destroy (ReelSpots[Bob]);
-		ReelSpots[Bob] = Instantiate(ReelSymbols[ReelTop]);
+		if (ReelSpots[Spot] != null)
+			Destroy (ReelSpots[Spot]);
+		ReelSpots[Spot] = Instantiate(ReelSymbols[ReelTop]);
 		Vector3 NewPos = new Vector3(XPos, YPosTop - YPosMid, 0.0f);
-		ReelSpots[Bob].transform.parent = ReelsHolder.transform;
-		ReelSpots[Bob].transform.localPosition = NewPos - ReelsHolder.transform.position;
-		ReelSpots[Bob].transform.localScale = new Vector3 (0.5f, 0.5f, 1.0f);
+		ReelSpots[Spot].transform.parent = ReelsHolder.transform;
+		ReelSpots[Spot].transform.localPosition = NewPos - ReelsHolder.transform.position;
+		ReelSpots[Spot].transform.localScale = new Vector3 (0.5f, 0.5f, 1.0f);
 
-		Bob ++;
-		if (ReelSpots[Bob] != null)
-			Destroy (ReelSpots[Bob]);
-		ReelSpots[Bob] = Instantiate(ReelSymbols[ReelPos]);
+		Spot ++;
+		if (ReelSpots[Spot] != null)
+			Destroy (ReelSpots[Spot]);
+		ReelSpots[Spot] = Instantiate(ReelSymbols[ReelPos]);
 		NewPos = new Vector3(XPos, YPosTop, 0.0f);
-		ReelSpots[Bob].transform.parent = ReelsHolder.transform;
-		ReelSpots[Bob].transform.localPosition = NewPos - ReelsHolder.transform.position;
-		ReelSpots[Bob].transform.localScale = new Vector3 (0.5f, 0.5f, 1.0f);
+		ReelSpots[Spot].transform.parent = ReelsHolder.transform;
+		ReelSpots[Spot].transform.localPosition = NewPos - ReelsHolder.transform.position;
+		ReelSpots[Spot].transform.localScale = new Vector3 (0.5f, 0.5f, 1.0f);
 
-		Bob ++;
-		if (ReelSpots[Bob] != null)
-			Destroy (ReelSpots[Bob]);
-		ReelSpots[Bob] = Instantiate(ReelSymbols[ReelBottom]);
+		Spot ++;
+		if (ReelSpots[Spot] != null)
+			Destroy (ReelSpots[Spot]);
+		ReelSpots[Spot] = Instantiate(ReelSymbols[ReelBottom]);
 		NewPos = new Vector3(XPos, YPosTop + YPosMid, 0.0f);
-		ReelSpots[Bob].transform.parent = ReelsHolder.transform;
-		ReelSpots[Bob].transform.localPosition = NewPos - ReelsHolder.transform.position;
-		ReelSpots[Bob].transform.localScale = new Vector3 (0.5f, 0.5f, 1.0f);
+		ReelSpots[Spot].transform.parent = ReelsHolder.transform;
+		ReelSpots[Spot].transform.localPosition = NewPos - ReelsHolder.transform.position;
+		ReelSpots[Spot].transform.localScale = new Vector3 (0.5f, 0.5f, 1.0f);
 	}
 	
 	void ProcessSpin()
