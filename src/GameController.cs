@@ -163,7 +163,7 @@ public class GameController : MonoBehaviour
 		PlayWinEffectSound();
 
 		// The first rewarded-ad offer cannot come sooner than five minutes after the scene starts.
-		GlobalVars.NextAdTimeStamp = DateTime.Now + new TimeSpan (0, 5, 0);
+		GlobalVars.NextAdTimeStamp = DateTime.Now + new TimeSpan (0, NextAdTime, 0);
 
 		UpdateBetButton();
 
@@ -175,12 +175,12 @@ public class GameController : MonoBehaviour
 
 	/// <summary>
 	/// Called when the ad bonus game ends. A positive amount is credited, and the next spin follows
-	/// one second later. Zero starts the minigame at a forced bet of 25, and the player's own bet
-	/// is restored in DONE_Minigame.
+	/// one second later. Any other amount (the coffin's -1) starts the minigame at a forced bet of
+	/// 25, and the player's own bet is restored in DONE_Minigame.
 	/// </summary>
 	public void DONE_AdBonus(int Amount)
 	{
-		GlobalVars.NextAdTimeStamp = DateTime.Now + new TimeSpan (0, 5, 0);
+		GlobalVars.NextAdTimeStamp = DateTime.Now + new TimeSpan (0, NextAdTime, 0);
 		GlobalVars.Save();
 		NeedsAd = false;
 
@@ -260,7 +260,7 @@ public class GameController : MonoBehaviour
         TimeSpan t = TimeSpan.FromTicks(ts);
 		// TimeSpan.Hours leaves out whole days. That is fine here because the gap is at most 20
 		// hours.
-		NextBonusText.text = string.Format ("Next Bonus: {0}:{1:00}:{2:00}", t.Hours, t.Minutes, t.Seconds);
+		NextBonusText.text = string.Format (DisplayNextBonus, t.Hours, t.Minutes, t.Seconds);
 
 		// Next ad?
 		if (GlobalVars.NextAdTimeStamp.Ticks < DateTime.Now.Ticks && !NeedsAd)
@@ -274,7 +274,7 @@ public class GameController : MonoBehaviour
 				NeedsAd = true;
 			}
 			else
-				GlobalVars.NextAdTimeStamp = DateTime.Now + new TimeSpan (0, 5, 0);
+				GlobalVars.NextAdTimeStamp = DateTime.Now + new TimeSpan (0, NextAdTime, 0);
 		}
 	}
 
@@ -316,7 +316,7 @@ public class GameController : MonoBehaviour
 		TweenFactory.Tween ("DecTickets", GlobalVars.Tickets, GlobalVars.Tickets - Amount, 1.0f, TweenScaleFunctions.Linear, (t2) => 
 		    {
 				GlobalVars.Tickets = (int)t2.CurrentValue;
-				TicketsText.text = string.Format ("{0:N0}", GlobalVars.Tickets);
+				TicketsText.text = string.Format (DisplayTickets, GlobalVars.Tickets);
 			}, (t2) => 
 			{
 				GlobalVars.Save();
@@ -331,7 +331,7 @@ public class GameController : MonoBehaviour
 		TweenFactory.Tween ("IncTickets", GlobalVars.Tickets, GlobalVars.Tickets + Amount, 1.0f, TweenScaleFunctions.Linear, (t2) => 
 		                    {
 			GlobalVars.Tickets = (int)t2.CurrentValue;
-			TicketsText.text = string.Format ("{0:N0}", GlobalVars.Tickets);
+			TicketsText.text = string.Format (DisplayTickets, GlobalVars.Tickets);
 		}, (t2) => 
 		                    {
 			GlobalVars.Save();
@@ -403,7 +403,7 @@ public class GameController : MonoBehaviour
 		SmoothSpin = 0;
 		// The reels advance 12 to 23 positions (12 plus a random 0 to 11) before any of them may
 		// stop.
-		JustMoveCount = REEL_REDSEVEN + (UnityEngine.Random.Range(0, REEL_REDSEVEN)); // Number of times to go around before slow down when spinning starts
+		JustMoveCount = 12 + UnityEngine.Random.Range(0, 12); // Number of times to go around before slow down when spinning starts
 
 		ReelSpinning1 = true;
 		ReelSpinning2 = true;
@@ -893,7 +893,7 @@ public class GameController : MonoBehaviour
 			BackgroundSound.Play();
 			BackgroundSound.volume = GlobalVars.SoundVolume;
 			NeedsAd = false;
-			GlobalVars.NextAdTimeStamp = DateTime.Now + new TimeSpan (0, 5, 0);
+			GlobalVars.NextAdTimeStamp = DateTime.Now + new TimeSpan (0, NextAdTime, 0);
 			GlobalVars.Save();
 			NextSpin();
 		}
@@ -1036,12 +1036,12 @@ public class GameController : MonoBehaviour
 		
 		// A gap position counts as blank and never matches a symbol.
 		if (Reel1Pos % 2 != 0)
-			Type = 0;
+			Type = REEL_BLANK;
 		if (Reel2Pos % 2 != 0)
-			Type2 = 0;
+			Type2 = REEL_BLANK;
 		
 		if (Reel3Pos % 2 != 0)
-			Type3 = 0;
+			Type3 = REEL_BLANK;
 		
 		// Move-up symbols pay as the bar of the same count.
 		if (Type == REEL_MOVEUP1BAR)
@@ -1520,7 +1520,7 @@ public class GameController : MonoBehaviour
 			// out and goes on to the next spin when NextSpinAfter asks it to.
 			TweenFactory.Tween ("BFlashWinWait", 0.0f, TotalWin, 1.0f, TweenScaleFunctions.Linear, (t1) =>
 			{
-				BigWinAmountText.text = string.Format ("{0:N0}", (int)t1.CurrentValue);
+				BigWinAmountText.text = string.Format (DisplayBigWinText, (int)t1.CurrentValue);
 			}, (t1) =>
 			{
 				TweenFactory.Tween ("BFlashWinWait2", 0.0f, TotalWin, 1.0f, TweenScaleFunctions.Linear, (t4) =>
@@ -1549,7 +1549,7 @@ public class GameController : MonoBehaviour
 	void ShowTotalWinTextWindow()
 	{
 		WinTextWindow.SetActive(true);
-		WinText.text = string.Format ("Total Win: {0:N0}", TotalWin);
+		WinText.text = string.Format (DisplayTotalWinText, TotalWin);
 
 		TweenFactory.Tween ("WinFadeIn", 0.0f, 1.0f, 0.25f, TweenScaleFunctions.Linear, (t2) => 
 		                    {
@@ -1596,7 +1596,7 @@ public class GameController : MonoBehaviour
 	void ShowWinTextWindow(int Which, int Line, int WinAmount, bool Done)
 	{
 		WinTextWindow.SetActive(true);
-		WinText.text = string.Format ("Line {0} Wins {1:N0}", Line, WinAmount);
+		WinText.text = string.Format (DisplayWinText, Line, WinAmount);
 
 		// The lookup is by line number, matching how CheckWin stores WinType.
 		PayTableAmountsText[WinType[Line]].color = WinTextColor;
@@ -1731,7 +1731,7 @@ public class GameController : MonoBehaviour
 	void RewardedVideoInitFailEvent(SupersonicError error) 
 	{
 		Debug.Log("Init rewarded video error ");
-		GlobalVars.NextAdTimeStamp = DateTime.Now + new TimeSpan (0, 5, 0);
+		GlobalVars.NextAdTimeStamp = DateTime.Now + new TimeSpan (0, NextAdTime, 0);
 		GlobalVars.Save();
 		NextSpin();
 	}
@@ -1973,7 +1973,7 @@ public class GameController : MonoBehaviour
 		Type = Order[0][Reel1Pos / 2];
 		
 		if (Reel1Pos % 2 != 0)
-			Type = 0;
+			Type = REEL_BLANK;
 
 		if (Type == REEL_MOVEUP1BAR || Type == REEL_MOVEUP2BAR || Type == REEL_MOVEUP3BAR)
 		{
@@ -1998,7 +1998,7 @@ public class GameController : MonoBehaviour
 		Type = Order[1][Reel2Pos / 2];
 		
 		if (Reel2Pos % 2 != 0)
-			Type = 0;
+			Type = REEL_BLANK;
 		
 		if (Type == REEL_MOVEUP1BAR || Type == REEL_MOVEUP2BAR || Type == REEL_MOVEUP3BAR)
 		{
@@ -2023,7 +2023,7 @@ public class GameController : MonoBehaviour
 		Type = Order[2][Reel3Pos / 2];
 		
 		if (Reel3Pos % 2 != 0)
-			Type = 0;
+			Type = REEL_BLANK;
 		
 		if (Type == REEL_MOVEUP1BAR || Type == REEL_MOVEUP2BAR || Type == REEL_MOVEUP3BAR)
 		{
