@@ -127,7 +127,7 @@ public class AdBonusGame : MonoBehaviour {
 		SelectionButtons[Which].GetComponent<Image> ().sprite = CoffinFramesSprite [3+Which];
 		
 		// SMOKE
-		GameObject Smoke = (GameObject)Instantiate (SmokePrefab);
+		GameObject Smoke = Instantiate (SmokePrefab);
 		Smoke.transform.parent = this.transform;
 		Vector3 SmokePos = new Vector3 (SelectionButtons [Which].transform.localPosition.x + 40.0f, SelectionButtons [Which].transform.localPosition.y, 0.0f);
 		Smoke.transform.localPosition = SmokePos;

@@ -250,7 +250,7 @@ public class GameController : MonoBehaviour
 			GlobalVars.Save();
 			SetNotifications();
 
-			GameObject NewMB = (GameObject)Instantiate(MBPrefab, Vector3.zero, Quaternion.identity, Holder.transform);
+			GameObject NewMB = Instantiate(MBPrefab, Vector3.zero, Quaternion.identity, Holder.transform);
 			NewMB.transform.localPosition = Vector3.zero;
 			NewMB.GetComponent<MessageBox>().Open("Daily Bonus", "You have been awarded 20,000. Collect more every day!", DONE_MessageBox, "Collect");
 		}
@@ -909,7 +909,7 @@ public class GameController : MonoBehaviour
 		{
 			NeedsAd = false;
 			
-			GameObject NewMB = (GameObject)Instantiate(MBPrefab, Vector3.zero, Quaternion.identity, Holder.transform);
+			GameObject NewMB = Instantiate(MBPrefab, Vector3.zero, Quaternion.identity, Holder.transform);
 			NewMB.transform.localPosition = Vector3.zero;
 			NewMB.GetComponent<MessageBox>().Open("Get a Reward", "Watch a short ad and get up to 25,000!", DONE_MessageBox_Bonus,
 			                                      "Collect", "Skip");
@@ -1499,9 +1499,7 @@ public class GameController : MonoBehaviour
 
 	void ProcessBigWinWindow(bool NextSpinAfter)
 	{
-			GameObject NewConfetti;
-
-			NewConfetti = (GameObject)Instantiate(Confetti, Vector3.zero, Quaternion.identity);
+			GameObject NewConfetti = Instantiate(Confetti, Vector3.zero, Quaternion.identity);
 			NewConfetti.transform.localPosition = Confetti.transform.localPosition;
 		
 		Vector3 Scale;
@@ -1602,17 +1600,17 @@ public class GameController : MonoBehaviour
 		PayTableAmountsText[WinType[Line]].color = WinTextColor;
 
 		// Fade in pay line
-		DigitalRuby.Tween.TweenFactory.Tween ("FadeInPayLine" + Line, 0.0f, 1.0f, 0.25f, TweenScaleFunctions.Linear, (t3) => 
+		TweenFactory.Tween ("FadeInPayLine" + Line, 0.0f, 1.0f, 0.25f, TweenScaleFunctions.Linear, (t3) => 
 		{
 			// Paylines is 0-based, while line numbers start at 1.
 			Paylines[Line - 1].GetComponent<SpriteRenderer>().color = new Color (Paylines[Line - 1].GetComponent<SpriteRenderer>().color.r, Paylines[Line - 1].GetComponent<SpriteRenderer>().color.g, Paylines[Line - 1].GetComponent<SpriteRenderer>().color.b, t3.CurrentValue);
 		}, (t3) => 
 		{
-			DigitalRuby.Tween.TweenFactory.Tween ("FadeInPayLineWait" + Line, 0.0f, 1.0f, 0.45f, TweenScaleFunctions.Linear, (t4) => 
+			TweenFactory.Tween ("FadeInPayLineWait" + Line, 0.0f, 1.0f, 0.45f, TweenScaleFunctions.Linear, (t4) => 
 			{
 			}, (t4) => 
 			{
-				DigitalRuby.Tween.TweenFactory.Tween ("FadeOutPayLine" + Line, 1.0f, 0.0f, 0.50f, TweenScaleFunctions.Linear, (t5) => 
+				TweenFactory.Tween ("FadeOutPayLine" + Line, 1.0f, 0.0f, 0.50f, TweenScaleFunctions.Linear, (t5) => 
 				{
 				}, (t5) =>
 				{
@@ -1623,7 +1621,7 @@ public class GameController : MonoBehaviour
 		});
 
 		if (Done)
-		DigitalRuby.Tween.TweenFactory.Tween ("WinFadeIn", 0.0f, 1.0f, 0.25f, TweenScaleFunctions.Linear, (t2) => 
+		TweenFactory.Tween ("WinFadeIn", 0.0f, 1.0f, 0.25f, TweenScaleFunctions.Linear, (t2) => 
 		{
 			WinTextWindow.GetComponent<CanvasGroup>().alpha = t2.CurrentValue;
 		}, (t2) => 
@@ -1631,7 +1629,7 @@ public class GameController : MonoBehaviour
 			DONE_LastWin();
 		});
 		else
-		DigitalRuby.Tween.TweenFactory.Tween ("WinFadeIn", 0.0f, 1.0f, 0.25f, TweenScaleFunctions.Linear, (t2) => 
+		TweenFactory.Tween ("WinFadeIn", 0.0f, 1.0f, 0.25f, TweenScaleFunctions.Linear, (t2) => 
 		                                      {
 			WinTextWindow.GetComponent<CanvasGroup>().alpha = t2.CurrentValue;
 		}, (t2) => 
@@ -1642,11 +1640,11 @@ public class GameController : MonoBehaviour
 
 	void DONE_FlashWin(int Which)
 	{
-		DigitalRuby.Tween.TweenFactory.Tween ("FlashWinWait", 0.0f, 1.0f, 0.75f, TweenScaleFunctions.Linear, (t1) =>
+		TweenFactory.Tween ("FlashWinWait", 0.0f, 1.0f, 0.75f, TweenScaleFunctions.Linear, (t1) =>
 		                                      {
 		}, (t1) =>
 		                                      {
-			DigitalRuby.Tween.TweenFactory.Tween ("FlashWin", 1.0f, 0.0f, 0.25f, TweenScaleFunctions.Linear, (t2) =>
+			TweenFactory.Tween ("FlashWin", 1.0f, 0.0f, 0.25f, TweenScaleFunctions.Linear, (t2) =>
 			                                      {
 				WinTextWindow.GetComponent<CanvasGroup>().alpha = t2.CurrentValue;
 			}, (t2) =>
@@ -1658,11 +1656,11 @@ public class GameController : MonoBehaviour
 
 	void DONE_LastWin()
 	{
-		DigitalRuby.Tween.TweenFactory.Tween ("LastWinWait", 0.0f, 1.0f, 2.0f, TweenScaleFunctions.Linear, (t1) =>
+		TweenFactory.Tween ("LastWinWait", 0.0f, 1.0f, 2.0f, TweenScaleFunctions.Linear, (t1) =>
 		                                      {
 		}, (t1) =>
 		                                      {
-			DigitalRuby.Tween.TweenFactory.Tween ("LastWin", 1.0f, 0.0f, 0.25f, TweenScaleFunctions.Linear, (t2) =>
+			TweenFactory.Tween ("LastWin", 1.0f, 0.0f, 0.25f, TweenScaleFunctions.Linear, (t2) =>
 			                                      {
 				WinTextWindow.GetComponent<CanvasGroup>().alpha = t2.CurrentValue;
 			}, (t2) =>

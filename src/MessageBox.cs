@@ -34,8 +34,6 @@ public class MessageBox : MonoBehaviour
 
     public void Open(string title, string message, DONE_MessageBox finished, string OKText, string CancelText = "")
     {
-        Vector3 Scale = new Vector3();
-
         Message.text = message;
         Title.text = title;
         Finished = finished;
@@ -64,9 +62,6 @@ public class MessageBox : MonoBehaviour
         TweenFactory.Tween("BWinFadeIn" + gameObject.GetInstanceID(), 0, 1, 0.5f, TweenScaleFunctions.Linear, (t2) => 
         {
             GetComponent<CanvasGroup>().alpha = t2.CurrentValue;
-            Scale.x = t2.CurrentValue;
-            Scale.y = t2.CurrentValue;
-            Scale.z = t2.CurrentValue;
         }, (t2) => 
         {
 
@@ -90,8 +85,6 @@ public class MessageBox : MonoBehaviour
 
     public void End(int RetVal)
     {
-        Vector3 Scale = new Vector3();
-
         // One answer per box: the buttons stay off while it fades out.
         OKButton.GetComponent<Button>().interactable = false;
         CancelButton.GetComponent<Button>().interactable = false;
@@ -100,9 +93,6 @@ public class MessageBox : MonoBehaviour
         TweenFactory.Tween("BWinFadeIn" + gameObject.GetInstanceID(), 1, 0, 0.5f, TweenScaleFunctions.Linear, (t2) =>
         {
             GetComponent<CanvasGroup>().alpha = t2.CurrentValue;
-            Scale.x = t2.CurrentValue;
-            Scale.y = t2.CurrentValue;
-            Scale.z = t2.CurrentValue;
         }, (t2) =>
         {
             Destroy(this.gameObject);
